@@ -118,4 +118,12 @@ public static class Extension {
         color.a = 1f;
         text.color = color;
     }
+
+    public static void SetActive(this Image image, bool value) {
+        image.gameObject.SetActive(value);
+    }
+
+    public static void SetActive(this Text text, bool value) {
+        text.gameObject.SetActive(value);
+    }
 }

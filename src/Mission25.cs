@@ -21,8 +21,8 @@ public class Mission25 : MissionBase
 
     public GameObject[] m_DreamGos;//人物睡眠时会延申出的三个泡泡
 
-    int m_FacePos = 0;
-    int m_Count = 0;
+    internal int m_FacePos = 0;
+    internal int m_Count = 0;
     public void Btn_DreamClick(int index)
     {
         // Turns the input mask's raycast off before the quilt slides, so the scene keeps taking

@@ -17,7 +17,7 @@ public class Mission26 : MissionBase
     public GameObject[] m_DownWhells;//添加上去的轮子
     public GameObject[] m_UpWhells;//添加上去的轮子
 
-    int m_WhellIndex = 0;
+    internal int m_WhellIndex = 0;
     /// <summary>
     /// 人物点击了
     /// </summary>

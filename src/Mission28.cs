@@ -14,7 +14,7 @@ public class Mission28 : MissionBase
     public RectTransform[] m_ItemTrans;//掉落物体
     public RectTransform[] m_MaskTrans;//遮罩
     public RectTransform m_BoomEffect;//爆炸效果
-    Sequence m_Sequence;
+    internal Sequence m_Sequence;
     /// <summary>
     /// X stops for the line, one per item index 0 to 3, so index must stay below 4.
     /// </summary>

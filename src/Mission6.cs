@@ -88,7 +88,7 @@ public class Mission6 : MissionBase
         {
             // A fall in acceleration.y of at least 0.5 between physics steps counts as the tilt;
             // for example 0.2 to -0.4 is a drop of 0.6.
-            if (m_lastY - Input.acceleration.y <= -0.5f)
+            if (m_lastY - Input.acceleration.y >= 0.5f)
             {
                 m_open = true;
                 UIRoot.Instance.m_InputMask.raycastTarget = true;

@@ -1,0 +1,36 @@
+/// <summary>
+/// The levels of the game; each value is the number in its name, which names the loading picture,
+/// the title and the tips of that level.
+/// </summary>
+public enum MissionName
+{
+    Mission2 = 2,
+    Mission3 = 3,
+    Mission4 = 4,
+    Mission5 = 5,
+    Mission6 = 6,
+    Mission10 = 10,
+    Mission11 = 11,
+    Mission15 = 15,
+    Mission20 = 20,
+    Mission21 = 21,
+    Mission22 = 22,
+    Mission23 = 23,
+    Mission24 = 24,
+    Mission25 = 25,
+    Mission26 = 26,
+    Mission27 = 27,
+    Mission28 = 28,
+    Mission29 = 29,
+    Mission30 = 30,
+    Mission31 = 31,
+    Mission32 = 32,
+    Mission33 = 33,
+    Mission34 = 34,
+    Mission35 = 35,
+    Mission36 = 36,
+    Mission37 = 37,
+    Mission38 = 38,
+    Mission39 = 39,
+    Mission40 = 40,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// What PlayFrameBySprites does with its object once the frames end.
+/// </summary>
+public enum PlayFrameEndType
+{
+    Disable,
+    Destroy,
+    Null,
+}

@@ -1,0 +1,5 @@
+public enum PlayFrameType
+{
+    NoRepeat,
+    PingPong,
+}
