@@ -39,6 +39,21 @@ namespace DG.Tweening
             m_Killed = true;
         }
 
+        /// <summary>Kills the tween when its target has been destroyed.</summary>
+        protected bool Killed()
+        {
+            if (TargetDestroyed)
+                KillNow();
+            return m_Killed;
+        }
+
+        /// <summary>How far loop `step` is at `pos` seconds into it, 0 to 1; a yoyo's odd loops run back.</summary>
+        protected float Fraction(int step, float pos)
+        {
+            float f = m_Duration > 0 ? pos / m_Duration : 1;
+            return m_LoopType == LoopType.Yoyo && step % 2 == 1 ? 1 - f : f;
+        }
+
         private int StepAt(double time, out float pos)
         {
             double local = time - m_Delay;
@@ -165,15 +180,9 @@ namespace DG.Tweening
 
         internal override void Apply(int step, float pos)
         {
-            if (TargetDestroyed)
-            {
-                KillNow();
+            if (Killed())
                 return;
-            }
-            float f = m_Duration > 0 ? pos / m_Duration : 1;
-            if (m_LoopType == LoopType.Yoyo && step % 2 == 1)
-                f = 1 - f;
-            m_Set(DOTween.Evaluate(m_Ease, f));
+            m_Set(DOTween.Evaluate(m_Ease, Fraction(step, pos)));
         }
     }
 
@@ -227,15 +236,9 @@ namespace DG.Tweening
 
         internal override void Apply(int step, float pos)
         {
-            if (TargetDestroyed)
-            {
-                KillNow();
+            if (Killed())
                 return;
-            }
-            float f = m_Duration > 0 ? pos / m_Duration : 1;
-            if (m_LoopType == LoopType.Yoyo && step % 2 == 1)
-                f = 1 - f;
-            float position = Math.Max(0, Math.Min(m_Duration, DOTween.Evaluate(m_Ease, f) * m_Duration));
+            float position = Math.Max(0, Math.Min(m_Duration, DOTween.Evaluate(m_Ease, Fraction(step, pos)) * m_Duration));
             if (step != m_Step)
             {
                 // A new Restart loop first puts every child back at its start.

@@ -110,7 +110,7 @@ namespace UnityEngine {
                     var back = PublicFields(t).Where(f => f.FieldType == scriptType).ToArray();
                     if (back.Length == 0 || root.GetComponentsInChildren<Component>(true).Any(c => c.GetType() == t)) continue;
                     var blank = Blank(t.Name, root.transform, typeof(Image));
-                    Fill(blank.GetComponent(t) ?? blank.AddComponent(t), blank.transform, script, true);
+                    Fill(blank.GetComponent(t) ?? blank.AddComponent(t), root.transform, script, true);
                 }
                 return root;
             } finally {

@@ -102,6 +102,9 @@ namespace UnityEngine.UI {
                 var rt = g.rectTransform;
                 var centre = (Vector2)rt.position;
                 var half = rt.sizeDelta / 2;
+                // The rect is as large as its scale and its parents' scales make it.
+                for (Transform t = rt; t != null; t = t.parent) half = new Vector2(half.x * t.localScale.x, half.y * t.localScale.y);
+                if (half.x == 0 || half.y == 0) continue;
                 if (Math.Abs(world.x - centre.x) > Math.Abs(half.x) || Math.Abs(world.y - centre.y) > Math.Abs(half.y)) continue;
                 if (!g.IsRaycastLocationValid(screen, eventCamera)) continue;
                 resultAppendList.Add(new RaycastResult { gameObject = g.gameObject, module = this, index = resultAppendList.Count });
