@@ -73,11 +73,7 @@ public abstract class GameTest
     /// </summary>
     protected void AssertSuccess()
     {
-        Assert.True(IsOpen<Window_Cry>());
-        Assert.False(IsOpen<Window_Dance>());
-        Play("tap Window_Cry.Btn_BgClick");
-        Assert.True(IsOpen<Window_Result>());
-        Assert.True(Window<Window_Result>().m_SuccessGo.activeSelf);
+        AssertResult<Window_Cry, Window_Dance>(result => result.m_SuccessGo);
     }
 
     /// <summary>
@@ -85,11 +81,17 @@ public abstract class GameTest
     /// </summary>
     protected void AssertFailure()
     {
-        Assert.True(IsOpen<Window_Dance>());
-        Assert.False(IsOpen<Window_Cry>());
-        Play("tap Window_Dance.Btn_BgClick");
+        AssertResult<Window_Dance, Window_Cry>(result => result.m_FailedGo);
+    }
+
+    // The wake window is open and the other is not; its tap opens the result with that panel.
+    private void AssertResult<TWake, TOther>(Func<Window_Result, GameObject> panel) where TWake : WindowBase where TOther : WindowBase
+    {
+        Assert.True(IsOpen<TWake>());
+        Assert.False(IsOpen<TOther>());
+        Play("tap " + typeof(TWake).Name + ".Btn_BgClick");
         Assert.True(IsOpen<Window_Result>());
-        Assert.True(Window<Window_Result>().m_FailedGo.activeSelf);
+        Assert.True(panel(Window<Window_Result>()).activeSelf);
     }
 
     /// <summary>

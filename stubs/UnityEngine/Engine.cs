@@ -101,11 +101,6 @@ namespace UnityEngine {
             GUI.s_PendingClicks.Add(label);
         }
 
-        public static T Find<T>() where T : class {
-            foreach (var c in FindAll(typeof(T))) return c as T;
-            return null;
-        }
-
         // Live components of a type in the scene, in hierarchy order, those active in hierarchy first.
         public static List<Component> FindAll(Type t) {
             var all = LiveComponents(t);
@@ -115,6 +110,17 @@ namespace UnityEngine {
         }
 
         // ---- the engine's own plumbing ----
+
+        // A scene object with that component, even when asked for while a prefab is being built.
+        internal static T NewSceneComponent<T>(string name) where T : Component {
+            bool building = s_BuildingPrefab;
+            s_BuildingPrefab = false;
+            try {
+                return new GameObject(name).AddComponent<T>();
+            } finally {
+                s_BuildingPrefab = building;
+            }
+        }
 
         static List<Component> LiveComponents(Type t) {
             s_Objects.RemoveAll(go => go.m_Destroyed);

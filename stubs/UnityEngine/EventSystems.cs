@@ -12,12 +12,7 @@ namespace UnityEngine.EventSystems {
         // A usable instance, made on first use (and again after Engine.Reset).
         public static EventSystem current {
             get {
-                if (s_Current == null) {
-                    bool building = Engine.s_BuildingPrefab;
-                    Engine.s_BuildingPrefab = false;
-                    s_Current = new GameObject("EventSystem").AddComponent<EventSystem>();
-                    Engine.s_BuildingPrefab = building;
-                }
+                if (s_Current == null) s_Current = Engine.NewSceneComponent<EventSystem>("EventSystem");
                 return s_Current;
             }
         }

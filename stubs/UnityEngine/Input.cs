@@ -40,12 +40,7 @@ namespace UnityEngine {
         // The one camera, made on first use (and again after Engine.Reset).
         public static Camera main {
             get {
-                if (s_Main == null) {
-                    bool building = Engine.s_BuildingPrefab;
-                    Engine.s_BuildingPrefab = false;
-                    s_Main = new GameObject("Main Camera").AddComponent<Camera>();
-                    Engine.s_BuildingPrefab = building;
-                }
+                if (s_Main == null) s_Main = Engine.NewSceneComponent<Camera>("Main Camera");
                 return s_Main;
             }
         }
