@@ -126,6 +126,7 @@ public class Mission36 : MissionBase
                     if (m_UpMoveTimes >= 4)
                     {
                         m_Finish = true;
+                        m_ManMoveTrans.DOKill();
                         m_ManMoveTrans.DOJumpAnchorPos(new Vector2(550, 0), 200, 1, 1);
                         OpenWakeWindow(false, false, 1);
                     }

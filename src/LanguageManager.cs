@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Reads the game's texts from the data bundle: Language.txt (level titles keyed by the level
-/// number, dialog texts keyed by TextID values) and Tip.txt (the tips). Both are read once, at
-/// first use. A line is "key&lt;TAB&gt;text"; empty lines and lines starting with # are skipped.
+/// Reads the game's texts from the data bundle: Language.txt (level titles keyed by the
+/// MissionName value, dialog texts keyed by TextID values) and Tip.txt (the tips). Both are read
+/// once, at first use. A line is "key&lt;TAB&gt;text"; empty lines and lines starting with # are skipped.
 /// </summary>
 public class LanguageManager
 {

@@ -1,6 +1,6 @@
 /// <summary>
 /// Keys of the language table for the dialog texts. They start at 10001 so they never clash with
-/// the level numbers, which key the level titles in the same table.
+/// the MissionName values, which key the level titles in the same table.
 /// </summary>
 public enum TextID
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The tip table: two tips a level, id = level * 2 + 1000 for the hint and + 1001 for the answer.
+/// The tip table: two tips a level, id = MissionName value * 2 + 1000 for the hint and + 1001 for the answer.
 /// </summary>
 public class TipData
 {

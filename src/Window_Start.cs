@@ -13,7 +13,7 @@ public class Window_Start : WindowBase
     public Text[] m_MissionTexts;
     public Text m_PageText;
 
-    // The number (MissionName value) of the last unlocked level.
+    // The MissionName value of the last unlocked level.
     private const string UnLockKey = "UnLockMission";
 
     private MissionName[] m_Missions;

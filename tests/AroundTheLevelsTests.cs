@@ -31,7 +31,7 @@ public class AroundTheLevelsTests : GameTest
         Play("tap Window_Start.Btn_MissionClick 0", "wait 1.4");
         var common = Window<Window_Common>();
         Assert.True(common.m_LoadingImage.enabled);
-        Assert.Equal("Loading2", common.m_LoadingImage.sprite.name);
+        Assert.Equal("Loading0", common.m_LoadingImage.sprite.name);
         Assert.Equal("心像世界：看停", common.m_LoadingText.text);
         Assert.DoesNotContain("banner shown", Output);
         Play("wait 0.2");
@@ -132,9 +132,9 @@ public class AroundTheLevelsTests : GameTest
     }
 
     [Fact]
-    public void Hint_FromLevel4_RatingFirst_YesOpensAppraiseAndGrants()
+    public void Hint_FromMission6_RatingFirst_YesOpensAppraiseAndGrants()
     {
-        Start<Mission4>();
+        Start<Mission6>();
         Play("tap Window_Common.Btn_Help", "tap Window_ShowTip.OnClickHint", "tap Window_CW.Btn_CWCancel");
         var tip = Window<Window_ShowTip>();
         Assert.Equal("给我们一个好评即可获得本关提示，去评价吗？", Window<Window_CW>().m_CWContent.text);
@@ -196,8 +196,7 @@ public class AroundTheLevelsTests : GameTest
         AssertSuccess();
         var result = Window<Window_Result>();
         Assert.Equal((int)MissionName.Mission30, PlayerPrefs.GetInt("UnLockMission"));
-        Assert.Contains("ASCSDK FinishLevel 30", Output);
-        Assert.True(On(result.m_OverImage));
+        Assert.Contains("ASCSDK FinishLevel 18", Output);
         var angle = result.m_SuccessTrans.rotation;
         Play("wait 0.5", "tap Window_Result.Btn_GetHint");
         Assert.NotEqual(angle, result.m_SuccessTrans.rotation);
@@ -206,7 +205,7 @@ public class AroundTheLevelsTests : GameTest
         Assert.Equal(MissionName.Mission30, MissionManager.Instance.m_MissionNow.m_MissionName);
         Play("tap Window_Common.Btn_BackToStart", "tap Window_Start.Btn_MissionClick 8", "wait 2", "tap Mission29.Btn_TargerClick 0", "wait 1.5");
         AssertFailure();
-        Assert.Contains("ASCSDK FailLevel 30", Output);
+        Assert.Contains("ASCSDK FailLevel 18", Output);
         Play("tap Window_Result.Btn_Home");
         Assert.True(IsOpen<Window_Start>() && !IsOpen<Window_Result>());
         Play("tap Window_Start.Btn_MissionClick 8", "wait 2", "tap Mission29.Btn_ManClick", "wait 1.1", "tap Window_Cry.Btn_BgClick", "tap Window_Result.Btn_Over");

@@ -165,6 +165,8 @@ public class LevelTests1 : GameTest
         Start<Mission15>();
         Play("tap Window_Common.Btn_OtherOpen", "tap Window_Common.Btn_Exchange", "tap Mission15.Btn_ManClick", "wait 2");
         AssertSuccess();
+        // The next level follows without a gap in MissionName, so the over image shows.
+        Assert.True(Window<Window_Result>().m_OverImage.gameObject.activeSelf);
     }
 
     [Fact]

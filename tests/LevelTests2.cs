@@ -170,6 +170,9 @@ public class LevelTests2 : GameTest
             Play(moves.Split(','));
             Play("wait 1.1");
             AssertFailure();
+            // The walk begun by the press is killed, so its end opens no second Dance.
+            Play("wait 5");
+            Assert.False(IsOpen<Window_Dance>());
         }
     }
 
