@@ -109,7 +109,7 @@ public class Player
             m_Out.WriteLine("no handler " + handler);
             return;
         }
-        method.Invoke(target, argument.HasValue ? new object[] { (int)argument.Value } : null);
+        Handle(() => method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, argument.HasValue ? new object[] { (int)argument.Value } : null, null));
         Engine.Frame();
     }
 
@@ -124,16 +124,29 @@ public class Player
             return;
         var start = (Vector2)target.transform.position + Engine.ScreenCentre;
         var data = new PointerEventData(EventSystem.current) { position = start, pressPosition = start };
-        (target as IBeginDragHandler)?.OnBeginDrag(data);
+        Handle(() => (target as IBeginDragHandler)?.OnBeginDrag(data));
         for (int i = 0; i < steps; i++)
         {
             data.delta = move / steps;
             data.position += data.delta;
-            (target as IDragHandler)?.OnDrag(data);
+            Handle(() => (target as IDragHandler)?.OnDrag(data));
             Engine.Frame();
         }
-        (target as IEndDragHandler)?.OnEndDrag(data);
+        Handle(() => (target as IEndDragHandler)?.OnEndDrag(data));
         Engine.Frame();
+    }
+
+    // An exception from a handler is logged, as Unity logs it, and the game goes on.
+    private static void Handle(Action handler)
+    {
+        try
+        {
+            handler();
+        }
+        catch (Exception e)
+        {
+            Debug.LogException(e);
+        }
     }
 
     /// <summary>
@@ -246,6 +259,8 @@ public class Player
                     ShowField(owner.GetType().Name + "." + field.Name, value);
             }
         }
+        foreach (var entry in Engine.GuiRecord)
+            m_Out.WriteLine("gui: " + entry);
     }
 
     private void ShowField(string name, object value)

@@ -60,9 +60,12 @@ namespace UnityEngine {
             CallAll("Update");
             ResumeCoroutines();
             CallAll("LateUpdate");
-            GUI.BeginPass();
-            CallAll("OnGUI");
-            GUI.EndPass();
+            // As in Unity, a click has an OnGUI pass of its own, and the repaint after it draws its result.
+            for (int pass = GUI.s_PendingClicks.Count > 0 ? 2 : 1; pass > 0; pass--) {
+                GUI.BeginPass();
+                CallAll("OnGUI");
+                GUI.EndPass();
+            }
             Input.EndFrame();
         }
 
