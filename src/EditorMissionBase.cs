@@ -435,13 +435,14 @@ public class Mission39 : MissionBase
     public RectTransform m_TopTrans;
     private int m_ClickTimes = 0;
     private float m_DownTime = 0;
+    private bool m_Finish = false;
     /// <summary>
     /// Holding the press for 1 s inside the rectangle from (-70,34) to (70,200) wins. Releasing
     /// earlier stops the timer.
     /// </summary>
     void Update()
     {
-        if (Input.GetMouseButtonDown(0))
+        if (Input.GetMouseButtonDown(0) && !m_Finish)
         {
             Vector2 localPoint;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(m_BgTrans, Input.mousePosition, Camera.main, out localPoint);
@@ -468,7 +469,7 @@ public class Mission39 : MissionBase
         }
         else
         {
-            UIRoot.Instance.m_InputMask.raycastTarget = true;
+            UIRoot.Instance.m_InputMask.raycastTarget = m_Finish = true;
             m_TopTrans.DOKill();
             m_TopTrans.rotation = Quaternion.identity;
             OpenWakeWindow(false, false, 1);
@@ -476,7 +477,7 @@ public class Mission39 : MissionBase
     }
     public void Btn_BgClick()
     {
-        UIRoot.Instance.m_InputMask.raycastTarget = true;
+        UIRoot.Instance.m_InputMask.raycastTarget = m_Finish = true;
         m_BgTrans.DORotate(new Vector3(0, 0, -360), 0.5f, RotateMode.FastBeyond360).OnComplete(() =>
         {
             OpenWakeWindow(false, false, 1);
@@ -485,7 +486,7 @@ public class Mission39 : MissionBase
     IEnumerator Timer()
     {
         yield return new WaitForSeconds(1);
-        UIRoot.Instance.m_InputMask.raycastTarget = true;
+        UIRoot.Instance.m_InputMask.raycastTarget = m_Finish = true;
         m_TopTrans.DOShakeRotation(1, new Vector3(0, 0, 45), 10).OnComplete(() =>
         {
             m_TopTrans.DORotate(new Vector3(0, 0, 45), 0.25f).OnComplete(() =>

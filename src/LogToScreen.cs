@@ -29,9 +29,13 @@ public class LogToScreen : MonoBehaviour {
     public  bool m_DrawWindow = true;
     void Awake () {
 
-        // Every log goes through HandleLog from here on, even while the window is hidden.
+        // Every log goes through HandleLog from here on, even while the window is hidden, until
+        // the console is destroyed.
         Application.RegisterLogCallback(HandleLog);
         windowRect = new Rect(0, 0, Screen.width, Screen.height / 4);
+    }
+    void OnDestroy () {
+        Application.RegisterLogCallback(null);
     }
     void OnGUI () {
         // Fonts and scrollbar sizes are enlarged each frame so the console stays usable on touch

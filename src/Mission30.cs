@@ -12,12 +12,14 @@ public class Mission30 : MissionBase {
     public RectTransform m_Parent;
 
     public RectTransform[] m_StoneTrans;
+
+    private bool m_Finish = false;
     /// <summary>
     /// Solved only when exactly three touches are held at once, one inside each of three boxes in
     /// m_Parent's local space.
     /// </summary>
     void Update() {
-        if (Input.touches.Length == 3) {
+        if (Input.touches.Length == 3 && !m_Finish) {
             var clicked = new bool[3];
             for (var i = 0; i < Input.touches.Length; i++)
             {
@@ -46,7 +48,7 @@ public class Mission30 : MissionBase {
                 if (clicked[i] == false)
                     return;
             }
-            UIRoot.Instance.m_InputMask.raycastTarget = true;
+            UIRoot.Instance.m_InputMask.raycastTarget = m_Finish = true;
             m_BoomTrans.DOScale(Vector3.one, 0.2f);
             m_Finals[3].enabled = true;
             // m_Finals[3] is the solved ending, so m_Finals needs at least four entries; signs 0
@@ -60,7 +62,7 @@ public class Mission30 : MissionBase {
         if (UIRoot.Instance.m_InputMask.raycastTarget)
             return;
 
-        UIRoot.Instance.m_InputMask.raycastTarget = true;
+        UIRoot.Instance.m_InputMask.raycastTarget = m_Finish = true;
         if (index == 0)
         {
             m_Rocket.rectTransform.DOAnchorPosY(0, 0.5f).OnComplete(() => {

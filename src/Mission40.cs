@@ -25,10 +25,12 @@ public class Mission40 : MissionBase
 
     private int m_RotateIndex;
 
+    private bool m_Finish = false;
+
     private void Update()
     {
         // Only exactly two touches count; one or three fingers are ignored.
-        if (Input.touches.Length == 2)
+        if (Input.touches.Length == 2 && !m_Finish)
         {
             RectTransformUtility.ScreenPointToLocalPointInRectangle(m_PartentTrans, Input.touches[0].position, Camera.main, out Vector2 v1);
             RectTransformUtility.ScreenPointToLocalPointInRectangle(m_PartentTrans, Input.touches[1].position, Camera.main, out Vector2 v2);
@@ -36,7 +38,7 @@ public class Mission40 : MissionBase
             // opposite sides of the parent's pivot; one finger on each side triggers the win.
             if (v1.x < 0 && v2.x > 0 || v1.x > 0 && v2.x < 0)
             {
-                UIRoot.Instance.m_InputMask.raycastTarget = true;
+                UIRoot.Instance.m_InputMask.raycastTarget = m_Finish = true;
                 m_StumpTrans.GetComponent<Image>().enabled = false;
                 m_TableTrans.GetComponent<Image>().enabled = false;
                 m_ChairTrans.GetComponent<Image>().enabled = false;
@@ -92,7 +94,7 @@ public class Mission40 : MissionBase
         // are already hidden, so tap order does not matter.
         if (!m_TableTrans.GetComponent<Image>().enabled && !m_ChairTrans.GetComponent<Image>().enabled)
         {
-            UIRoot.Instance.m_InputMask.raycastTarget = true;
+            UIRoot.Instance.m_InputMask.raycastTarget = m_Finish = true;
             OpenWakeWindow(false);
         }
     }
@@ -102,7 +104,7 @@ public class Mission40 : MissionBase
         m_ChairTrans.DOAnchorPos(new Vector2(72.5f, -70f), 0.25f);
         if (!m_StumpTrans.GetComponent<Image>().enabled && !m_ChairTrans.GetComponent<Image>().enabled)
         {
-            UIRoot.Instance.m_InputMask.raycastTarget = true;
+            UIRoot.Instance.m_InputMask.raycastTarget = m_Finish = true;
             OpenWakeWindow(false);
         }
     }
@@ -113,7 +115,7 @@ public class Mission40 : MissionBase
         m_ManTrans.DOAnchorPos(new Vector2(-24, -65), 0.25f);
         if (!m_StumpTrans.GetComponent<Image>().enabled && !m_TableTrans.GetComponent<Image>().enabled)
         {
-            UIRoot.Instance.m_InputMask.raycastTarget = true;
+            UIRoot.Instance.m_InputMask.raycastTarget = m_Finish = true;
             OpenWakeWindow(false);
         }
     }

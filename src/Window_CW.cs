@@ -92,7 +92,7 @@ public class Window_CW : WindowBase
         // The yes and cancel callbacks both return to start and then run the caller's callback;
         // the caller's callback runs once on either button.
         m_CancelCallback += m_SelectFinishCallBack;
-        m_YesCallback += m_CancelCallback;
+        m_YesCallback += m_SelectFinishCallBack;
     }
 
     public void ShowADConfirm(Action CancelCallBack = null)

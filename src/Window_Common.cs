@@ -115,10 +115,10 @@ public class Window_Common : WindowBase
     {
         SoundManager.Instance.PlayEffect(SoundName.effect_button);
         // Each step moves the panel strip 640 units: value 1 shifts it left by 640, value -1
-        // shifts it right by 640. The tween is relative to the current position, so a click during
-        // a running tween adds to wherever the strip is at that moment.
+        // shifts it right by 640. The target comes from the panel index, so a click during a
+        // running tween still ends on the panel's place.
         m_PanelIndex += value;
-        MissionManager.Instance.m_MissionNow.m_PanelsTrans.DOAnchorPosX(MissionManager.Instance.m_MissionNow.m_PanelsTrans.anchoredPosition.x - value * 640, 0.5f, false);
+        MissionManager.Instance.m_MissionNow.m_PanelsTrans.DOAnchorPosX(-m_PanelIndex * 640, 0.5f, false);
         if (m_PanelIndex <= 0)
             m_PanelPre.enabled = false;
         else

@@ -44,7 +44,10 @@ public class AroundTheLevelsTests : GameTest
         Assert.True(common.m_PanelPre.enabled && common.m_PanelNext.enabled);
         Play("tap Window_Common.Btn_PanelMove 1");
         Assert.False(common.m_PanelNext.enabled);
-        Play("wait 0.5", "tap Window_Common.Btn_PanelMove -1", "wait 0.5", "tap Window_Common.Btn_PanelMove -1", "wait 0.5");
+        // A tap while the strip still slides ends on the panel's place all the same.
+        Play("wait 0.25", "tap Window_Common.Btn_PanelMove -1", "wait 0.5");
+        Assert.Equal(-640, level.m_PanelsTrans.anchoredPosition.x);
+        Play("tap Window_Common.Btn_PanelMove -1", "wait 0.5");
         Assert.Equal(0, level.m_PanelsTrans.anchoredPosition.x);
         Assert.False(common.m_PanelPre.enabled);
         Play("press 100 100", "release", "press 320 568");

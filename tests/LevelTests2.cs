@@ -73,10 +73,13 @@ public class LevelTests2 : GameTest
     public void Mission30_TouchInEachBoxWins_SignFails()
     {
         Start<Mission30>();
-        Play("touch 160 430 290 430 420 430", "untouch", "wait 0.6");
+        Play("touch 160 430 290 430 420 430", "wait 0.6");
         AssertSuccess();
+        // Touches held on, or put down after a sign's outcome began, end the level no second time.
+        Play("wait 1", "untouch");
+        Assert.False(IsOpen<Window_Cry>());
         Restart<Mission30>();
-        Play("tap Mission30.Btn_SignClick 0", "wait 0.6");
+        Play("tap Mission30.Btn_SignClick 0", "touch 160 430 290 430 420 430", "untouch", "wait 0.6");
         AssertFailure();
     }
 
@@ -209,7 +212,8 @@ public class LevelTests2 : GameTest
         Play("press 320 668", "wait 1.1", "release", "wait 2.1");
         AssertSuccess();
         Restart<Mission39>();
-        Play("tap Mission39.Btn_BgClick", "wait 1.6");
+        // A hold on the top after the failure began wins no second time.
+        Play("tap Mission39.Btn_BgClick", "press 320 668", "wait 1.1", "release", "wait 2.1");
         AssertFailure();
         Restart<Mission39>();
         Play("tap Mission39.Btn_TopClick");
@@ -222,12 +226,15 @@ public class LevelTests2 : GameTest
     public void Mission40_TouchesEitherSideWin_RemovingAllThreeFails()
     {
         Start<Mission40>();
-        Play("touch 200 568 440 568", "untouch", "wait 0.3");
+        Play("touch 200 568 440 568", "wait 0.3");
         AssertSuccess();
+        // Touches held on, or put down after the failure began, end the level no second time.
+        Play("wait 0.5", "untouch");
+        Assert.False(IsOpen<Window_Cry>());
         Restart<Mission40>();
         Play("tap Mission40.Btn_ChairClick", "tap Mission40.Btn_StumpClick");
         NoEnd(0.3f);
-        Play("tap Mission40.Btn_TableClick");
+        Play("tap Mission40.Btn_TableClick", "touch 200 568 440 568", "untouch", "wait 0.3");
         AssertFailure();
     }
 
