@@ -58,9 +58,9 @@ public class Window_ShowTip : WindowBase
     /// </summary>
     public void OnClickHint()
     {
-        // From mission enum 4 onward, the first hint also requires IsApprise; until it is set, the
-        // rating dialog opens instead of an ad.
-        if ((int)(MissionManager.Instance.m_MissionNow.m_MissionName) >= 4)
+        // From Mission6 onward, the first hint also requires IsApprise; until it is set, the rating
+        // dialog opens instead of an ad.
+        if (MissionManager.Instance.m_MissionNow.m_MissionName >= MissionName.Mission6)
         {
             if (GameDataManager.IsApprise)
             {
@@ -103,7 +103,7 @@ public class Window_ShowTip : WindowBase
             return;
         }
 
-        // Missions below 4 follow the same ad rule, without the rating requirement.
+        // Missions before Mission6 follow the same ad rule, without the rating requirement.
         if (!UIRoot.Instance.m_isRemoveAllAd)
         {
             if (GameDataManager.IsGetTip)
