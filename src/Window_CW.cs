@@ -73,7 +73,7 @@ public class Window_CW : WindowBase
         OpenCWOk();
     }
 
-    public void ShowCongratulation(Action m_SelectFinishCallBack)
+    public void ShowCongratulation(Action SelectFinishCallBack)
     {
         m_CWTitleText.SetText(TextID.CongratulationTitle);
         m_CWContent.SetText(TextID.CongratulationContent);
@@ -91,8 +91,8 @@ public class Window_CW : WindowBase
         };
         // The yes and cancel callbacks both return to start and then run the caller's callback;
         // the caller's callback runs once on either button.
-        m_CancelCallback += m_SelectFinishCallBack;
-        m_YesCallback += m_SelectFinishCallBack;
+        m_CancelCallback += SelectFinishCallBack;
+        m_YesCallback += SelectFinishCallBack;
     }
 
     public void ShowADConfirm(Action CancelCallBack = null)
@@ -104,9 +104,9 @@ public class Window_CW : WindowBase
         {
             // When the reward succeeds, the hint is marked as earned and the open hint screen
             // refreshes.
-            AdManager.Instance.ShowRewardAd((isSc) =>
+            AdManager.Instance.ShowRewardAd((isSuccess) =>
             {
-                if (isSc)
+                if (isSuccess)
                 {
                     GameDataManager.IsGetTip = true;
                     WindowManager.Instance.GetWindow<Window_ShowTip>(WindowName.Window_ShowTip).UpdateHint();

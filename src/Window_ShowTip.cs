@@ -75,9 +75,9 @@ public class Window_ShowTip : WindowBase
 
                     // The flag is set only after the ad succeeds; on failure the not-ready notice
                     // opens and the failure is logged.
-                    AdManager.Instance.ShowRewardAd((isSc) =>
+                    AdManager.Instance.ShowRewardAd((isSuccess) =>
                     {
-                        if (isSc)
+                        if (isSuccess)
                         {
                             ShowHint("提示");
                             ASCSDKInterface.Instance.UserUseBoosterInfo("Tip1", 1, 100);
@@ -113,9 +113,9 @@ public class Window_ShowTip : WindowBase
             }
             else
             {
-                AdManager.Instance.ShowRewardAd((isSc) =>
+                AdManager.Instance.ShowRewardAd((isSuccess) =>
                 {
-                    if (isSc)
+                    if (isSuccess)
                     {
                         ShowHint("提示");
                         ASCSDKInterface.Instance.UserUseBoosterInfo("Tip1", 1, 100);
@@ -150,9 +150,9 @@ public class Window_ShowTip : WindowBase
             return;
         }
 
-        AdManager.Instance.ShowRewardAd((isSc) =>
+        AdManager.Instance.ShowRewardAd((isSuccess) =>
         {
-            if (isSc)
+            if (isSuccess)
             {
                 ShowHint("答案");
                 ASCSDKInterface.Instance.UserUseBoosterInfo("Tip2", 1, 100);
