@@ -156,16 +156,16 @@ public class Window_Common : WindowBase
         if (MissionManager.Instance.m_MissionNow.m_MissionName == MissionName.Mission15)
         {
             // This cast holds because the mission name has just been checked as Mission15.
-            var misC = (Mission15)MissionManager.Instance.m_MissionNow;
-            if (!misC.m_Exchange && !misC.m_Change)
+            var mission15 = (Mission15)MissionManager.Instance.m_MissionNow;
+            if (!mission15.m_Exchange && !mission15.m_Change)
                 m_ExchangeImage.SetActive(true);
             else
                 m_ExchangeImage.SetActive(false);
         }
         else if (MissionManager.Instance.m_MissionNow.m_MissionName == MissionName.Mission37)
         {
-            var misA = (Mission37)MissionManager.Instance.m_MissionNow;
-            if (misA.m_GetSpring)
+            var mission37 = (Mission37)MissionManager.Instance.m_MissionNow;
+            if (mission37.m_GetSpring)
                 m_SpringImage.SetActive(false);
             else
                 m_SpringImage.SetActive(true);
@@ -185,8 +185,7 @@ public class Window_Common : WindowBase
     public void Btn_Exchange()
     {
         SoundManager.Instance.PlayEffect(SoundName.effect_button);
-        var Mis15 = (Mission15)MissionManager.Instance.m_MissionNow;
-        Mis15.Btn_Exchange();
+        ((Mission15)MissionManager.Instance.m_MissionNow).Btn_Exchange();
         m_ExchangeImage.SetActive(false);
     }
     /// <summary>
@@ -195,8 +194,7 @@ public class Window_Common : WindowBase
     public void Btn_Spring()
     {
         SoundManager.Instance.PlayEffect(SoundName.effect_button);
-        var Mis37 = (Mission37)MissionManager.Instance.m_MissionNow;
-        Mis37.GetSpring();
+        ((Mission37)MissionManager.Instance.m_MissionNow).GetSpring();
         m_SpringImage.SetActive(false);
     }
     /// <summary>
