@@ -139,9 +139,9 @@ public class Mission36 : MissionBase
             // also begin the walk.
             PointerEventData eventData = new PointerEventData(UnityEngine.EventSystems.EventSystem.current);
             eventData.position = Input.mousePosition;
-            var raceList = new List<RaycastResult>();
-            UIRoot.Instance.m_GraphicRaycast.Raycast(eventData, raceList);
-            if (raceList.Count > 0)
+            var raycastResults = new List<RaycastResult>();
+            UIRoot.Instance.m_GraphicRaycast.Raycast(eventData, raycastResults);
+            if (raycastResults.Count > 0)
                 return;
             m_Started = true;
             // If nothing ends the level within 5 seconds, the walk reaching x=550 counts as a
@@ -337,9 +337,9 @@ public class Mission38 : MissionBase
         {
             PointerEventData eventData = new PointerEventData(UnityEngine.EventSystems.EventSystem.current);
             eventData.position = Input.mousePosition;
-            var raceList = new List<RaycastResult>();
-            UIRoot.Instance.m_GraphicRaycast.Raycast(eventData, raceList);
-            if (raceList.Count > 0)
+            var raycastResults = new List<RaycastResult>();
+            UIRoot.Instance.m_GraphicRaycast.Raycast(eventData, raycastResults);
+            if (raycastResults.Count > 0)
                 return;
             m_Started = true;
             m_Tweener = m_MoveTrans.DOAnchorPosY(-2200, 7.3f).SetEase(Ease.Linear).OnComplete(() =>

@@ -5,7 +5,7 @@ public class M32DragWhite : MonoBehaviour,IDragHandler,IEndDragHandler {
 
     public Mission32 m_Mission;
 
-    private Vector2 m_RegionPos;
+    private Vector2 m_OriginPos;
     private RectTransform m_Trans;
 
     public RectTransform m_Parent;
@@ -13,7 +13,7 @@ public class M32DragWhite : MonoBehaviour,IDragHandler,IEndDragHandler {
 
     void Start () {
         m_Trans = GetComponent<RectTransform>();
-        m_RegionPos = m_Trans.anchoredPosition;
+        m_OriginPos = m_Trans.anchoredPosition;
     }
     public void OnDrag(PointerEventData eventData) {
         Vector2 pos;
@@ -37,7 +37,7 @@ public class M32DragWhite : MonoBehaviour,IDragHandler,IEndDragHandler {
             GetComponent<UnityEngine.UI.Image>().raycastTarget = false;
             m_Trans.anchoredPosition = new Vector2(-165, -272);
         } else {
-            m_Trans.anchoredPosition = m_RegionPos;
+            m_Trans.anchoredPosition = m_OriginPos;
         }
 
     }

@@ -193,9 +193,9 @@ public class Mission11 : MissionBase {
                             for (int i = 0; i < 50; i++)
                             {
 
-                                Transform info = Instantiate(obj).transform;
-                                info.SetParent(initPanel, false);
-                                RectTransform trans = info as RectTransform;
+                                Transform coin = Instantiate(obj).transform;
+                                coin.SetParent(initPanel, false);
+                                RectTransform trans = coin as RectTransform;
 
                                 trans.anchoredPosition = new Vector2(Random.Range(-280, 280), 590);
                                 trans.DOAnchorPosY(Random.Range(-165, -65),Random.Range(0.1f,1f));

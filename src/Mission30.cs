@@ -23,20 +23,20 @@ public class Mission30 : MissionBase {
             var clicked = new bool[3];
             for (var i = 0; i < Input.touches.Length; i++)
             {
-                Vector2 endSwipePos = Vector2.zero;    // 本地坐标
-                RectTransformUtility.ScreenPointToLocalPointInRectangle(m_Parent, Input.touches[i].position, Camera.main, out endSwipePos);
+                Vector2 localPos = Vector2.zero;    // 本地坐标
+                RectTransformUtility.ScreenPointToLocalPointInRectangle(m_Parent, Input.touches[i].position, Camera.main, out localPos);
 
                 // All touches must lie in y from -190 to -90; any touch outside aborts this
                 // frame's check.
-                if (endSwipePos.y <= -90 && endSwipePos.y >= -190)
+                if (localPos.y <= -90 && localPos.y >= -190)
                 {
                     // A touch between the boxes sets nothing, so the check below fails; two
                     // touches in one box leave another box unset.
-                    if (endSwipePos.x < -112 && endSwipePos.x > -207)
+                    if (localPos.x < -112 && localPos.x > -207)
                         clicked[0] = true;
-                    else if (endSwipePos.x < 20 && endSwipePos.x > -77)
+                    else if (localPos.x < 20 && localPos.x > -77)
                         clicked[1] = true;
-                    else if (endSwipePos.x < 152 && endSwipePos.x > 58)
+                    else if (localPos.x < 152 && localPos.x > 58)
                         clicked[2] = true;
                 }
                 else
