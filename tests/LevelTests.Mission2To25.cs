@@ -1,7 +1,7 @@
 using System.Reflection;
 using Xunit;
 
-public class LevelTests1 : GameTest
+public partial class LevelTests : GameTest
 {
     const string Select0 = "tap Window_Bag.Btn_ItemClick 0";
 

@@ -1,6 +1,6 @@
 using Xunit;
 
-public class LevelTests2 : GameTest
+public partial class LevelTests : GameTest
 {
     // Runs the game that long and checks no wake window has opened.
     private void NoEnd(float seconds)
