@@ -68,7 +68,7 @@ namespace UnityEngine {
         }
     }
 
-    // Placeholder prefabs (see shared GAPS.md, section 1): the script named like the asset; each public
+    // Placeholder prefabs: the script named like the asset; each public
     // field of a Unity object type holds a new blank named after it (a child GameObject with a RectTransform
     // and an Image, or the Text/RawImage/other graphic the field asks for, plus the field's own component
     // type); arrays of them hold nine, other arrays are empty; each script with a public field of the
